@@ -11,6 +11,7 @@ namespace Android.App
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class ActivityAttribute : Attribute
     {
+        public bool MainLauncher { get; set; }
         public string Theme { get; set; }
         public Android.Content.PM.ConfigChanges ConfigurationChanges { get; set; }
     }
