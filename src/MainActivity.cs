@@ -45,6 +45,14 @@ namespace Hello12306.Droid
             LoadApplication(new Mobile.Hello12306MobileApp(new AndroidModule()));
         }
 
+        protected override void OnDestroy()
+        {
+            AppDomain.CurrentDomain.UnhandledException -= CurrentDomain_UnhandledException;
+            Android.Runtime.AndroidEnvironment.UnhandledExceptionRaiser -= AndroidEnvironment_UnhandledExceptionRaiser;
+            TaskScheduler.UnobservedTaskException -= TaskScheduler_UnobservedTaskException;
+            base.OnDestroy();
+        }
+
         private void AndroidEnvironment_UnhandledExceptionRaiser(object sender, Android.Runtime.RaiseThrowableEventArgs e)
         {
             SaveException(e.Exception);
@@ -73,7 +81,7 @@ namespace Hello12306.Droid
         /// </summary>
         async void SaveException(Exception ex, Generic.SaveAndLoad saveAndLoad)
         {
-            await saveAndLoad.AppendTextAsync("running.log", ex.Message + Environment.NewLine + ex.StackTrace);
+            await saveAndLoad.AppendTextAsync("running.log", ex.Message + Environment.NewLine + ex.StackTrace + Environment.NewLine);
         }
 
     }

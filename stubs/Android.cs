@@ -1,7 +1,7 @@
 /*
  * Stand-in for the Android host (Mono.Android), which needs the Android workload and a device.
- * It holds only the members that MainActivity uses, plus Activity.Launch, which does the system's
- * part of starting an activity, and AndroidEnvironment.Raise, which does the runtime's part of
+ * It holds only the members that MainActivity uses, plus Activity.Launch and Destroy, which do the
+ * system's part of starting and ending an activity, and AndroidEnvironment.Raise, which does the runtime's part of
  * reporting an unhandled exception.
  */
 using System;
@@ -28,6 +28,15 @@ namespace Android.App
         public void Launch()
         {
             OnCreate(null);
+        }
+
+        protected virtual void OnDestroy()
+        {
+        }
+
+        public void Destroy()
+        {
+            OnDestroy();
         }
     }
 }

@@ -52,8 +52,11 @@ namespace Hello12306.Tests
             {
                 raised = ex;
             }
+            var recreated = new MainActivity();
+            recreated.Launch();
+            recreated.Destroy();
             Android.Runtime.AndroidEnvironment.Raise(raised);
-            Assert.Contains(raised.Message + Environment.NewLine + raised.StackTrace, RunningLog());
+            Assert.Equal(2, RunningLog().Split(raised.Message + Environment.NewLine + raised.StackTrace).Length);
 
             string unobserved = "unobserved " + Guid.NewGuid();
             LeaveFaultedTask(unobserved);
