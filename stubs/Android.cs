@@ -1,8 +1,8 @@
 /*
  * Stand-in for the Android host (Mono.Android), which needs the Android workload and a device.
  * It holds only the members that MainActivity uses, plus Activity.Launch and Destroy, which do the
- * system's part of starting and ending an activity, and AndroidEnvironment.Raise, which does the runtime's part of
- * reporting an unhandled exception.
+ * system's part of starting and ending an activity, and AndroidEnvironment.Raise, which does the
+ * runtime's part of reporting an unhandled exception.
  */
 using System;
 
