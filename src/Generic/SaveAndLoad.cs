@@ -35,13 +35,13 @@ namespace Hello12306.Droid.Generic
                 Directory.CreateDirectory(allAppFolder);
             }
 
-            string appfolder = Path.Combine(allAppFolder, filename);
-            string appfolderDir = Path.GetDirectoryName(appfolder);
-            if (!Directory.Exists(appfolderDir))
+            string fullFile = Path.Combine(allAppFolder, filename);
+            string fileFolder = Path.GetDirectoryName(fullFile);
+            if (!Directory.Exists(fileFolder))
             {
-                Directory.CreateDirectory(appfolderDir);
+                Directory.CreateDirectory(fileFolder);
             }
-            return appfolder;
+            return fullFile;
         }
 
         public async System.Threading.Tasks.Task SaveTextAsync(string filename, string text)
