@@ -15,7 +15,7 @@ using Xamarin.Forms.Platform.Android;
 
 namespace Hello12306.Droid
 {
-    [Activity(MainLauncher = true, Theme = "@style/Theme.LightTitleBar", ConfigurationChanges = Android.Content.PM.ConfigChanges.ScreenSize)]
+    [Activity(MainLauncher = true, Theme = "@style/Theme.LightTitleBar", ConfigurationChanges = ConfigChanges.ScreenSize)]
     public class MainActivity : FormsApplicationActivity
     {
         protected override void OnCreate(Bundle bundle)

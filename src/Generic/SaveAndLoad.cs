@@ -28,7 +28,7 @@ namespace Hello12306.Droid.Generic
         /// </summary>
         string GetFullFile(string filename)
         {
-            string folder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments);
+            string folder = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
             string allAppFolder = Path.Combine(folder, dataFolder);
             if (!Directory.Exists(allAppFolder))
             {
@@ -44,7 +44,7 @@ namespace Hello12306.Droid.Generic
             return fullFile;
         }
 
-        public async System.Threading.Tasks.Task SaveTextAsync(string filename, string text)
+        public async Task SaveTextAsync(string filename, string text)
         {
             string fullFile = GetFullFile(filename);
             lock (_lockObject)
