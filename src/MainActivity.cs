@@ -70,8 +70,7 @@ namespace Hello12306.Droid
 
         void SaveException(Exception ex)
         {
-            var saveAndLoad = new Generic.SaveAndLoad();
-            this.SaveException(ex, saveAndLoad);
+            SaveException(ex, new Generic.SaveAndLoad());
         }
 
         /// <summary>
