@@ -3,11 +3,8 @@ namespace Toasts.Forms.Plugin.Droid
 {
     public class ToastNotificatorImplementation
     {
-        public static Android.App.Activity Activity { get; private set; }
-
         public static void Init(Android.App.Activity activity)
         {
-            Activity = activity;
         }
     }
 }
